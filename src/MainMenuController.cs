@@ -103,6 +103,21 @@ public class MainMenuController : MonoBehaviour {
 	}
 	void MainMenuButtonActive()
 	{
+		
+		// The reverse of BackButtonActive: a release on play opens the level list.
+		if(play.HitTest(  Input.GetTouch(0).position  ) )
+		{
+			if(Input.GetTouch(0).phase == TouchPhase.Ended )
+			{
+				play.gameObject.SetActive (false);
+				levels.SetActive(true);
+				backButton.gameObject.SetActive (true);
+				mainMenuGUI.gameObject.SetActive(false);
+
+				gameState = 1;
+				
+			}
+		}
 	}
 	void BackButtonActive()
 	{

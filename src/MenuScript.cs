@@ -199,9 +199,9 @@ public class MenuScript : MonoBehaviour {
 	/// <param name="id">Id.</param>
 	public void SetLevelId(int id)
 	{
-		// A level opens only when its id is at most levelCompleted, default 1, so a fresh install
-		// allows level 1 alone.
-		if (id <= PlayerPrefs.GetInt ("levelCompleted", 1)) {
+		// The rule of LoadLevel: a level opens only when its id is at most levelCompleted minus one,
+		// default 2, so a fresh install allows level 1 alone.
+		if (id <= PlayerPrefs.GetInt ("levelCompleted", 2) - 1) {
 			selectedLevel = id;
 			levelMenuPanel.SetActive(false);
 			carSelectWindow.SetActive(true);

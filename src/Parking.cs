@@ -459,9 +459,8 @@ public GameObject adContent;
 	{
 		
 		
-		// Minutes and rounded seconds: 95.6 s left shows "1 : 36"; near a minute boundary the
-		// seconds can round to 60.
-		timeElapsed.text = "Time Left : "+ Mathf.FloorToInt((timeLimit+startTime - Time.timeSinceLevelLoad)/60) + " : " + Mathf.Round((timeLimit+startTime - Time.timeSinceLevelLoad )%60);
+		// Minutes and whole seconds: 95.6 s left shows "1 : 35"; the seconds stay within 0 to 59.
+		timeElapsed.text = "Time Left : "+ Mathf.FloorToInt((timeLimit+startTime - Time.timeSinceLevelLoad)/60) + " : " + Mathf.FloorToInt((timeLimit+startTime - Time.timeSinceLevelLoad )%60);
 	}
 	
 	// GUI elements
@@ -480,7 +479,7 @@ public GameObject adContent;
 		
 		missionEndScreen.gameObject.SetActive(true);
 		// Measured from the tap, not from level load.
-		missionEndTime.text = "Time Taken : "+ Mathf.FloorToInt((Time.timeSinceLevelLoad - startTime)/60 )+ " : " + Mathf.Round((Time.timeSinceLevelLoad- startTime) %60); 
+		missionEndTime.text = "Time Taken : "+ Mathf.FloorToInt((Time.timeSinceLevelLoad - startTime)/60 )+ " : " + Mathf.FloorToInt((Time.timeSinceLevelLoad- startTime) %60); 
 		missionEndTime.gameObject.SetActive(true);
 		
 		
@@ -505,7 +504,7 @@ public GameObject adContent;
 
 
 		
-		if(PlayerPrefs.GetInt("Stars"+Application.loadedLevelName,0) < stats.numberOfStars)
+		if(!stats.isCrashed && !stats.isTooSlow && PlayerPrefs.GetInt("Stars"+Application.loadedLevelName,0) < stats.numberOfStars)
 		{
 
 			// Adds only the improvement to the running total: best was 1 and now 3 gives
@@ -521,8 +520,7 @@ public GameObject adContent;
 
 
 		
-		// A failure always shows zero stars, but the saved star count above uses numberOfStars as
-		// it stands.
+		// A failure always shows zero stars, and saves none above.
 		if(stats.isCrashed){
 			missionEndText.text = "Crashed";
 			ShowLevelFailedAd();
@@ -719,14 +717,14 @@ public class GameStats
 	public bool isInappDone;
 
 	/// <summary>
-	/// Holds one slot per level, 46 in all; failCount starts at 1, not 0.
+	/// Holds one slot per level, 46 in all; failCount starts at 0.
 	/// </summary>
 	public int[] numberOfStars = new int[46];
 	public int[] completionTime = new int[46];  
 	public int[] levelStatus = new int[46];
 	
 	
-	public int failCount = 1;
+	public int failCount = 0;
 
 
 }
