@@ -135,7 +135,6 @@ public static class Scenes
 			car.tag = "Player";
 			car.AddComponent<CarControllerV1_8>();
 		}
-		game.player = game.cars[PlayerPrefs.GetInt("carId")];
 		Make("SkidSound").AddComponent<AudioSource>();
 		Make("EngineSound").AddComponent<AudioSource>();
 		DirectionalLight();
