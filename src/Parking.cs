@@ -264,7 +264,7 @@ public GameObject adContent;
 		
 		
 		///Condition for too slow
-		if(startTime+timeLimit < Time.timeSinceLevelLoad && !stats.isTooSlow)
+		if(startTime+timeLimit < Time.timeSinceLevelLoad && !stats.isTooSlow && !moveDown)
 		{
 			stats.isTooSlow = true;
 			stats.gameState = 4;

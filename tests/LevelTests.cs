@@ -167,7 +167,9 @@ public class LevelTests
 	{
 		Game.Start();
 		Game.Play(1);
-		Game.Run("wait 0.4");
+		Game.Run("wait 58.5", "tap 1830 885", "wait 2.6");
+		Assert.True(Game.Shown("TapToStartScreen"));
+		Game.Run("wait 2.6", "tap 960 700", "wait 0.4");
 		Assert.Equal("Time Left : 0 : 59", Game.Text("TimeElapsed"));
 		Game.Run("wait 59.5");
 		Assert.False(Game.Shown("MissionEndText"));
