@@ -82,7 +82,7 @@ public class VehicleControlsHUD : MonoBehaviour
 		}
 		if (Input.touchCount > 1)
 		{
-			if(gear.HitTest (Input.GetTouch(1).position))
+			if(gear.HitTest (Input.GetTouch(1).position) && player != null)
 				{
 					if(Input.GetTouch(1).phase == TouchPhase.Ended)
 					{
@@ -122,7 +122,7 @@ public class VehicleControlsHUD : MonoBehaviour
 				}
 		}else if(Input.touchCount > 0)
 		{
-			if(gear.HitTest (Input.GetTouch(0).position))
+			if(gear.HitTest (Input.GetTouch(0).position) && player != null)
 			{
 				if(Input.GetTouch(0).phase == TouchPhase.Ended)
 				{
