@@ -249,6 +249,11 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		
 		string adUnitIDBanner = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 
+		// The banner of an earlier enable goes first, so only one stays on screen.
+		if(this.bannerView != null)
+		{
+			this.bannerView.Destroy();
+		}
 		// Every call creates a new top SmartBanner and registers its handlers.
 		this.bannerView = new BannerView(adUnitIDBanner, AdSize.SmartBanner, AdPosition.Top);
 		// Called when an ad request has successfully loaded.

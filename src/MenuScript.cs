@@ -523,9 +523,8 @@ public class MenuScript : MonoBehaviour {
 	/// </summary>
 	public void EnableRewardButton()
 	{
-			// The reward button is only ever switched on here. This needs adContent and its ad
-			// component to exist.
-			if(adContent.GetComponent<GoogleMobileAdsDemoScript>().HasVideoAdsAchievement())
+			// The reward button is only ever switched on here; with no ads object it stays hidden.
+			if(adContent != null && adContent.GetComponent<GoogleMobileAdsDemoScript>().HasVideoAdsAchievement())
 		{
 			rewardVideoButton.SetActive(true);
 		}

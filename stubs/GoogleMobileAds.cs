@@ -93,6 +93,11 @@ namespace GoogleMobileAds.Api
 		{
 			Debug.Log("AdMob shows the banner at the " + position);
 		}
+
+		public void Destroy()
+		{
+			Debug.Log("AdMob removes the banner at the " + position);
+		}
 	}
 
 	public class InterstitialAd : AdView
