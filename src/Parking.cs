@@ -274,8 +274,8 @@ public GameObject adContent;
 		
 		
 		// The state check stops a second CarParked call once the level has ended, since timeScale
-		// 0 does not stop LateUpdate.
-		if (isEntered && stats.gameState != 4)
+		// 0 does not stop LateUpdate. Nor does a level end once the shutter goes down to leave it.
+		if (isEntered && stats.gameState != 4 && !moveDown)
 		{
 			// Shows whole seconds left, truncated toward zero: with parkingDelay 3 and 1.4 s
 			// inside, it prints 1.

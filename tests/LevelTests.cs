@@ -103,7 +103,9 @@ public class LevelTests
 	{
 		Game.Start();
 		Game.Play(1);
-		Game.Run("stats isFrontTriggered true", "wait 1");
+		Game.Run("stats isFrontTriggered true", "stats isRearTriggered true", "wait 1", "tap 1830 885", "wait 2.6");
+		Assert.True(Game.Shown("TapToStartScreen"));
+		Game.Run("wait 2.6", "tap 960 700", "stats isFrontTriggered true", "wait 1");
 		Assert.False(Game.Shown("CounterText"));
 		Game.Run("stats isRearTriggered true", "stats numberOfStars 2", "wait 0.5");
 		Assert.Equal("2", Game.Text("CounterText"));
