@@ -597,8 +597,9 @@ public GameObject adContent;
 				
 				stats.currentCameraState+=1;
 				
-				// Cycles the views 0, 1, 2; state 3 is wrapped to 0 before it can be applied.
-				if(stats.currentCameraState==3)
+				// Cycles the views 0, 1, 2; past 2, as from the reverse view 3, it wraps to 0 before it
+				// can be applied.
+				if(stats.currentCameraState>=3)
 					stats.currentCameraState= 0;
 			}
 		}
@@ -609,7 +610,7 @@ public GameObject adContent;
 			
 			stats.currentCameraState+=1;
 			
-			if(stats.currentCameraState==3)
+			if(stats.currentCameraState>=3)
 				stats.currentCameraState= 0;
 		}
 		

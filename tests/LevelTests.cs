@@ -235,6 +235,8 @@ public class LevelTests
 		Assert.Equal(2, Communicator.GetInstance().currentCameraState);
 		Game.Run("key e");
 		Assert.Equal(0, Communicator.GetInstance().currentCameraState);
+		Game.Run("tap 1820 648", "key e");
+		Assert.Equal(0, GameObject.Find("CameraTarget").transform.localEulerAngles.y);
 		Communicator playing = Communicator.GetInstance();
 		Game.Run("tap 1830 885", "wait 2.6");
 		Assert.True(Game.Shown("TapToStartScreen"));
