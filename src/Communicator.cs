@@ -18,7 +18,7 @@ public class Communicator
 	public bool isCrashed;
 	public bool isFrontTriggered;
 	public bool isRearTriggered;
-	public bool tapTopStartPressed;
+	public bool tapToStartPressed;
 	public bool rateWindowShown;
 	public int crashCount;
 	public int numberOfStars = 3;

@@ -94,18 +94,18 @@ public GameObject adContent;
 		
 		
 		counterText.fontSize= (int)(Screen.width/9.6f);
-		Light[] tmp = FindObjectsOfType<Light>();
-		Debug.Log(tmp.Length);
-		foreach(Light go in tmp)
+		Light[] lights = FindObjectsOfType<Light>();
+		Debug.Log(lights.Length);
+		foreach(Light light in lights)
 		{
-			if(go.enabled)
-				if (go.type == LightType.Directional)
+			if(light.enabled)
+				if (light.type == LightType.Directional)
 				{
-					go.intensity = 0.5f;
+					light.intensity = 0.5f;
 					if(PlayerPrefs.GetInt("graphics")==0)
-						go.shadows = LightShadows.None;
+						light.shadows = LightShadows.None;
 					else 
-						go.shadows = LightShadows.Hard;
+						light.shadows = LightShadows.Hard;
 					
 				}
 		}
@@ -436,7 +436,7 @@ public GameObject adContent;
 		
 		if (Input.touchCount > 0 || Input.GetKeyUp("q"))
 		{
-			stats.tapTopStartPressed = true;
+			stats.tapToStartPressed = true;
 			stats.gameState = 1;
 			tapToStartScreen.gameObject.SetActive(false);
 			tapToStartText.gameObject.SetActive(false);

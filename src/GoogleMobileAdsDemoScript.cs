@@ -18,7 +18,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	/// Set true only by HandleInterstitialLoaded and cleared by the failure, open, closing and
 	/// closed events. It decides whether AdMob is used as the last fallback.
 	/// </summary>
-	static bool addsready = false;
+	static bool interstitialReady = false;
 
 
 	bool isavailable;
@@ -49,7 +49,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	void OnEnable()
 	{
 		// Cleared first so that every enable requests a fresh AdMob interstitial.
-		addsready = false;
+		interstitialReady = false;
 		CacheInterstitialNew();
 		RequestBanner();
 		//cache more apps ad
@@ -70,11 +70,11 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
 		Debug.Log("Cache All Ads");
 		/*Admob*/
-		if (addsready == false) {
+		if (interstitialReady == false) {
 			RequestInterstitial ();
 		
 			// Stays false until HandleInterstitialLoaded reports that an ad is ready.
-			addsready = false;
+			interstitialReady = false;
 		}
 		/*Chartboost*/
 		if (!Chartboost.hasInterstitial(CBLocation.MainMenu)) 
@@ -136,7 +136,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 			UnityEngine.Advertisements.Advertisement.Show("mainmenurewarded");
 		}
 		
-		else if(addsready)
+		else if(interstitialReady)
 		{
 			/*Google ads*/
 			ShowInterstitial();
@@ -165,7 +165,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 			UnityEngine.Advertisements.Advertisement.Show ("LevelCompleterewarded");
 		}
 		//googel ad as last task
-		else if(addsready)
+		else if(interstitialReady)
 		{
 			//google ads
 			ShowInterstitial();
@@ -188,7 +188,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		else if (UnityEngine.Advertisements.Advertisement.isReady ("rewardedVideoZone")) {
 			UnityEngine.Advertisements.Advertisement.Show ("rewardedVideoZone");
 		}
-		else if(addsready)
+		else if(interstitialReady)
 		{
 			//google ads
 			ShowInterstitial();
@@ -353,14 +353,14 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 				print("HandleInterstitialLoaded event received.");
 	
 				// This is the only place that allows the AdMob fallback.
-				addsready=true;
+				interstitialReady=true;
 		}
 			
 		public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 		{
 			
 		print("HandleInterstitialFailedToLoad event received with message: " + args.Message);
-			addsready = false;
+			interstitialReady = false;
 		}
 			
 		public void HandleInterstitialOpened(object sender, EventArgs args)
@@ -369,21 +369,21 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		print("HandleInterstitialOpened event received");
 			// An AdMob interstitial can be shown only once, so the flag stays false until a new
 			// request loads.
-			addsready = false;
+			interstitialReady = false;
 		}
 			
 		private void HandleInterstitialClosing(object sender, EventArgs args)
 		{
 			
 		print("HandleInterstitialClosing event received");
-			addsready = false;
+			interstitialReady = false;
 		}
 			
 		public void HandleInterstitialClosed(object sender, EventArgs args)
 		{
 			
 		print("HandleInterstitialClosed event received");
-			addsready = false;
+			interstitialReady = false;
     }
 			
 		public void HandleInterstitialLeftApplication(object sender, EventArgs args)
