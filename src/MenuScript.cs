@@ -211,7 +211,7 @@ public class MenuScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// if continue is pressed te load last level or first level accordingly
+	/// if continue is pressed then load last level or first level accordingly
 	/// </summary>
 	public void ContinuePressed()
 	{
@@ -247,7 +247,7 @@ public class MenuScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Mores the game clicked.
+	/// Opens the developer's page of more games.
 	/// </summary>
 	public void MoreGameClicked()
 	{
@@ -256,7 +256,7 @@ public class MenuScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Rights the arrow pressed.
+	/// Shows the next level page.
 	/// </summary>
 	public void RightArrowPressed()
 	{
@@ -275,7 +275,7 @@ public class MenuScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Lefts the arrow pressed.
+	/// Shows the previous level page.
 	/// </summary>
 	public void LeftArrowPressed()
 	{
@@ -312,7 +312,7 @@ public class MenuScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Rights the arrow pressed on car select window.
+	/// Shows the next car on the car select window.
 	/// </summary>
 	public  void RightArrowPressedOnCarSelectWindow()
 	{
@@ -347,7 +347,7 @@ public class MenuScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Lefts the arr pressed on car select window.
+	/// Shows the previous car on the car select window.
 	/// </summary>
 	public  void LefttArrowPressedOnCarSelectWindow()
 	{
@@ -368,7 +368,7 @@ public class MenuScript : MonoBehaviour {
 			starsRequiredText.text = starsRequired[currentCameraPosition] - PlayerPrefs.GetInt("TotalStars",0) + " Stars required to unlock this Vehicle";
 			starImage.gameObject.SetActive(true);
 			starsRequiredText.gameObject.SetActive(true);
-			Debug.Log ("Total Stars : "+PlayerPrefs.GetInt("TotalStars",0) +" --  stars Reuired on current id : "+ starsRequired [currentCameraPosition] +" --  caneraoisu : "+currentCameraPosition);
+			Debug.Log ("Total Stars : "+PlayerPrefs.GetInt("TotalStars",0) +" --  stars required on current id : "+ starsRequired [currentCameraPosition] +" --  currentCameraPosition : "+currentCameraPosition);
 		}
 		else
 		{
@@ -414,7 +414,7 @@ public class MenuScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Plaies the click sound.
+	/// Plays the click sound.
 	/// </summary>
 	public void PlayClickSound()
 	{
@@ -479,7 +479,7 @@ public class MenuScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the reward vodeo ad.
+	/// Shows the rewarded video ad.
 	/// </summary>
 	public void ShowRewardVodeoAd()
 	{
@@ -538,7 +538,7 @@ public class MenuScript : MonoBehaviour {
 			starsRequiredText.text = starsRequired[currentCameraPosition] - PlayerPrefs.GetInt("TotalStars",0) + " Stars required to unlock this Vehicle";
 			starImage.gameObject.SetActive(true);
 			starsRequiredText.gameObject.SetActive(true);
-			Debug.Log ("Total Stars : "+PlayerPrefs.GetInt("TotalStars",0) +" --  stars Reuired on current id : "+ starsRequired [currentCameraPosition] +" --  caneraoisu : "+currentCameraPosition);
+			Debug.Log ("Total Stars : "+PlayerPrefs.GetInt("TotalStars",0) +" --  stars required on current id : "+ starsRequired [currentCameraPosition] +" --  currentCameraPosition : "+currentCameraPosition);
 		}
 		else
 		{
@@ -552,7 +552,7 @@ public class MenuScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Facebook the like.
+	/// Opens the Facebook page.
 	/// </summary>
 	public void FacebookLike()
 	{
@@ -568,7 +568,7 @@ public class MenuScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Twitters the like.
+	/// Opens the Twitter page.
 	/// </summary>
 	public void TwitterLike()
 	{
@@ -581,7 +581,7 @@ public class MenuScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Googles the like.
+	/// Opens the Google+ page.
 	/// </summary>
 	public void GoogleLike()
 	{
