@@ -89,7 +89,7 @@ public class VehicleControlsHUD : MonoBehaviour
 			
 						if(direction == 1)
 						{
-					//Wenn das Auto in die R-Stellung geht soll auch die Kamera nach hinten richten auf das Eck auf der linken Seite
+					//When the car goes into reverse, the camera turns to look back too
 							gear.texture = gearTextures [1];
 							stats.currentCameraState = 3;
 							player.GetComponent<CarControllerV1_8> ().reversing = true;
