@@ -321,7 +321,7 @@ public GameObject adContent;
 		nextLevelButton.gameObject.SetActive(true);
 	}
 	
-	/// Res buttons for level end
+	/// Result buttons for level end
 	public void GameEndButtonsTouchDetection()
 	{
 		if (Input.touchCount > 0)
@@ -559,7 +559,7 @@ public GameObject adContent;
 		stats.SaveDataToFile();
 	}
 	
-	// Handles restart in game a pause
+	// Handles restart and pause in game
 	public void RestartOnScreenButtonActive()
 	{
 		
